@@ -967,9 +967,9 @@ namespace MidaDex.CF.DataMatrixBarcode
 				nuevaPos++;
 				future = i + 1;
 				// In Auto mode the run stops at the first later position where the look-ahead no
-				// longer prefers Base256; i is left on the last byte taken, so the caller resumes
-				// from there.
-				if (makeLookAhead && lookAheadTest(intAsciiArray, EncodingModes.Base256, future, specialSymbols) != EncodingModes.Base256) break;
+				// longer prefers Base256; i is stepped past the last byte taken, so the caller
+				// resumes after it.
+				if (makeLookAhead && lookAheadTest(intAsciiArray, EncodingModes.Base256, future, specialSymbols) != EncodingModes.Base256) { i++; break; }
 				i++;
 			}
 			initial[0] = i;
