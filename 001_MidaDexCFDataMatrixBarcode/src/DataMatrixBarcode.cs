@@ -878,9 +878,6 @@ namespace MidaDex.CF.DataMatrixBarcode
 					bool sevalida = false;
 					if ((contador + 1 < iAsciiArrayLength) && (char.IsDigit((char)intAsciiArray[contador])) && (char.IsDigit((char)intAsciiArray[contador + 1])))
 					{
-						// Coming from another mode an unlatch is written before returning to
-						// ASCII.
-						if (lastEnc != EncodingModes.Ascii) intAsciiArrayOutput[encoder++] = UNLATCH;
 						tmpArray[0] = intAsciiArray[contador];
 						tmpArray[1] = intAsciiArray[contador + 1];
 						encodedSize = encodeAscii(2, tmpArray, tmpOutput, tmpspecialSymbols);
@@ -902,7 +899,6 @@ namespace MidaDex.CF.DataMatrixBarcode
 					}
 					if ((!sevalida) && (currentEncoding == EncodingModes.Ascii))
 					{
-						if (lastEnc != EncodingModes.Ascii) intAsciiArrayOutput[encoder++] = UNLATCH;
 						tmpArray[0] = intAsciiArray[contador];
 						tmpspecialSymbols[0] = specialSymbols[contador];
 						encodedSize = encodeAscii(1, tmpArray, tmpOutput, tmpspecialSymbols);
@@ -923,6 +919,9 @@ namespace MidaDex.CF.DataMatrixBarcode
 					copyArray(tmpOutput, intAsciiArrayOutput, 0, encoder, encodedSize);
 					encoder += encodedSize;
 					futureEnc = lookAheadTest(intAsciiArray, currentEncoding, contador, specialSymbols);
+					// An unlatch back to ASCII is written exactly when leaving C40 or Text; a Base256
+					// run needs none, as its length field ends it.
+					if (futureEnc != currentEncoding) intAsciiArrayOutput[encoder++] = UNLATCH;
 					lastEnc = currentEncoding;
 					currentEncoding = futureEnc;
 				}
@@ -934,6 +933,7 @@ namespace MidaDex.CF.DataMatrixBarcode
 					copyArray(tmpOutput, intAsciiArrayOutput, 0, encoder, encodedSize);
 					encoder += encodedSize;
 					futureEnc = lookAheadTest(intAsciiArray, currentEncoding, contador, specialSymbols);
+					if (futureEnc != currentEncoding) intAsciiArrayOutput[encoder++] = UNLATCH;
 					lastEnc = currentEncoding;
 					currentEncoding = futureEnc;
 				}

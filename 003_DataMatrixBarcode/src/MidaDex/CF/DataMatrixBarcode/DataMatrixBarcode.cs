@@ -1976,9 +1976,6 @@ namespace MidaDex.CF.DataMatrixBarcode
 					if (pos+1 < iAsciiArrayLength && Char.IsDigit((char) intAsciiArray[pos]) 
 						&& Char.IsDigit((char) intAsciiArray[pos+1]))
 					{
-						// An UNLATCH is written when returning to ASCII from C40 or Text. After
-						// Base256 its length field ends the run instead.
-						if (towLatch != EncodingModes.Ascii) intAsciiArrayOutput[posSal++] = (UNLATCH);
 						final[0] = intAsciiArray[pos];
 						final[1] = intAsciiArray[pos+1];
 						IntlongSal=encodeAscii(2,final,sal,special);
@@ -2001,7 +1998,6 @@ namespace MidaDex.CF.DataMatrixBarcode
 					// will not be evaluated if is a digit pair or has a latch
 					if (blnevaluate != true && this.currentEncoding  == EncodingModes.Ascii) 
 					{
-						if (towLatch != EncodingModes.Ascii)  intAsciiArrayOutput[posSal++]= (UNLATCH);
 						final[0] = intAsciiArray[pos];
 						special[0] = specialSymbols[pos];
 						IntlongSal=encodeAscii(1,final,sal,special);
@@ -2023,6 +2019,9 @@ namespace MidaDex.CF.DataMatrixBarcode
 					copyArray(sal,intAsciiArrayOutput,0,posSal,IntlongSal);
 					posSal += IntlongSal;
 					nextL = lookAheadTest(intAsciiArray,this.currentEncoding ,pos,specialSymbols);
+					// An UNLATCH back to ASCII is written exactly when leaving C40 or Text. After
+					// Base256 its length field ends the run instead.
+					if (nextL != this.currentEncoding) intAsciiArrayOutput[posSal++] = (UNLATCH);
 					towLatch = this.currentEncoding;
 					this.currentEncoding  = nextL;
 				}
@@ -2034,6 +2033,7 @@ namespace MidaDex.CF.DataMatrixBarcode
 					copyArray(sal,intAsciiArrayOutput,0,posSal,IntlongSal);
 					posSal += IntlongSal;
 					nextL = lookAheadTest(intAsciiArray,this.currentEncoding,pos,specialSymbols);
+					if (nextL != this.currentEncoding) intAsciiArrayOutput[posSal++] = (UNLATCH);
 					towLatch = this.currentEncoding;
 					this.currentEncoding  = nextL;
 				}
