@@ -1058,13 +1058,16 @@ namespace MidaDex.CF.DataMatrixBarcode
 			intInitialPosition[0] = iAsciiArrayLength;
 			if (localposition > 0)
 			{
-				// One leftover value: unlatch and write the last input character in ASCII as value
-				// + 1. This assumes the leftover came from the last character, which holds when
-				// that character took one C40 value.
+				// One leftover value, the last of the last input character: unlatch and write that
+				// character with the ASCII encodation, which takes the upper shift above 127. Shift
+				// values of it already sent are dropped by the unlatch.
 				if (localposition == 1)
 				{
 					intAsciiArrayOutput[posOut++] = UNLATCH;
-					intAsciiArrayOutput[posOut++] = intAsciiArray[iAsciiArrayLength - 1] + 1;
+					int[] lastChar = new int[2];
+					int lastLength = encodeAscii(1, new int[1] { intAsciiArray[iAsciiArrayLength - 1] }, lastChar, tmpspecialSymbols);
+					copyArray(lastChar, intAsciiArrayOutput, 0, posOut, lastLength);
+					posOut += lastLength;
 					return posOut;
 				}
 				else if (localposition == 2)

@@ -2163,12 +2163,15 @@ namespace MidaDex.CF.DataMatrixBarcode
 			if (intTripletPos > 0)
 			{
 				// With one value left over, the triplet is dropped. An UNLATCH is written and the
-				// last input character goes out in ASCII as value+1. C49rest is not updated on
-				// this path.
+				// last input character goes out with the ASCII encodation (upper shift above 127).
+				// C49rest is not updated on this path.
 				if (intTripletPos ==1)
 				{
 					intAsciiArrayOutput[longAsciiArrayOutput++]=UNLATCH;
-					intAsciiArrayOutput[longAsciiArrayOutput++]=intAsciiArray[iAsciiArrayLength-1] + 1;
+					int[] lastCodes = new int[2];
+					int lastLength = encodeAscii(1, new int[] { intAsciiArray[iAsciiArrayLength-1] }, lastCodes, special);
+					copyArray(lastCodes, intAsciiArrayOutput, 0, longAsciiArrayOutput, lastLength);
+					longAsciiArrayOutput += lastLength;
 					return longAsciiArrayOutput;
 				}
 				else if(intTripletPos == 2)
