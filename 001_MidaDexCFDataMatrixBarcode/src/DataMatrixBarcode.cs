@@ -1023,6 +1023,9 @@ namespace MidaDex.CF.DataMatrixBarcode
 					if (localposition2 >= 97 && localposition2 <= 122) tmpupdate = tmpupdate.ToUpper();
 					if (localposition2 >= 65 && localposition2 <= 90) tmpupdate = tmpupdate.ToLower();
 					localposition2 = tmpupdate[0];
+					// Above 127 the case of the 7-bit part is swapped too, as the upper shift
+					// reuses the same sets.
+					if (localposition2 > 127 && char.IsLetter((char)(localposition2 - 128))) localposition2 ^= 32;
 				}
 				int[] temp = DataMatrixBarcode.C40Codes[localposition2];
 				for (int j = 0; j < temp.Length; j++)

@@ -2128,6 +2128,10 @@ namespace MidaDex.CF.DataMatrixBarcode
 					if ('A'<= lTemp && lTemp <='Z')
 						cs = cs.ToLower();
 					lTemp = cs[0];
+					// Above 127 the case of the 7-bit part is swapped too, as the upper shift
+					// reuses the same sets.
+					if (lTemp > 127 && Char.IsLetter((char)(lTemp - 128)))
+						lTemp ^= 32;
 				}
 				int[] ctmp = C40Codes[lTemp];
 				for (int j=0 ;j < ctmp.Length ;j++) 
