@@ -2078,7 +2078,7 @@ namespace MidaDex.CF.DataMatrixBarcode
 			initial[0] = intIterationNumber;
 			intAsciiArrayOutput[iAsciiArrayOut++] = LATCH_BASE256;
 			// Lengths under 250 take one codeword. Longer runs take two, 249 + len/250 and len %
-			// 250, computed here from the total input length.
+			// 250, computed from the length of the run.
 			if (finalPosition < 250)
 			{
 				intAsciiArrayOutput[iAsciiArrayOut] = Random255(finalPosition,iAsciiArrayOut+1);
@@ -2086,9 +2086,9 @@ namespace MidaDex.CF.DataMatrixBarcode
 			}
 			else
 			{
-				intAsciiArrayOutput[iAsciiArrayOut] = Random255(249 + (iAsciiArrayLength - (iAsciiArrayLength % 250)) / 250,iAsciiArrayOut+1);
+				intAsciiArrayOutput[iAsciiArrayOut] = Random255(249 + (finalPosition - (finalPosition % 250)) / 250,iAsciiArrayOut+1);
 				iAsciiArrayOut ++;
-				intAsciiArrayOutput[iAsciiArrayOut] = Random255((iAsciiArrayLength % 250),iAsciiArrayOut+1);
+				intAsciiArrayOutput[iAsciiArrayOut] = Random255((finalPosition % 250),iAsciiArrayOut+1);
 				iAsciiArrayOut ++;
 			}
 			intIterationNumber = 0;
