@@ -390,13 +390,12 @@ namespace MidaDex.CF.DataMatrixBarcode
 					{
 						intAsciiArrayOutput = null;
 						intAsciiArrayOutput = new int[5000];
-						intAsciiArray = null;
+						int[] mapped = intAsciiArray;
 						d--;
 						intAsciiArray = new int[d];
 						mask[0] = 0;
-						// The retry rebuilds input from the raw chars, so the byte substitutions
-						// above (e.g. the 255 cap) are not applied to retried C40 input.
-						for (int i = 0; i < d; i++) intAsciiArray[i] = charAsciiArray[i];
+						// The retry keeps the values mapped above (e.g. the 255 cap), one shorter.
+						for (int i = 0; i < d; i++) intAsciiArray[i] = mapped[i];
 					}
 				}
 				while (!a);

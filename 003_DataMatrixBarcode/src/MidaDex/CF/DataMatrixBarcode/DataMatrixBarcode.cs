@@ -1386,8 +1386,7 @@ namespace MidaDex.CF.DataMatrixBarcode
 				bool goNext = false;
 				int LenDataToEncode = intAsciiArray.Length;
 				// C40 drops one trailing input character per pass until the encoded length is at
-				// most 1550 codewords. The retry pass rebuilds the input from the raw characters,
-				// without the Windows-1252 remapping.
+				// most 1550 codewords. The retry pass keeps the Windows-1252 remapped values.
 				do
 				{
 					codedLength = encodeC40(intAsciiArray.Length, intInitialPosition, intAsciiArray, coded,false,true,false);
@@ -1397,12 +1396,12 @@ namespace MidaDex.CF.DataMatrixBarcode
 					{
 						coded = null;
 						coded = new int[5000];
-						intAsciiArray = null;
+						int[] mappedArray = intAsciiArray;
 						LenDataToEncode--;
 						intAsciiArray = new int[LenDataToEncode];
 						intInitialPosition[0] = 0;//resets the value since the length of the array changed
 						for(int m=0;m<LenDataToEncode;m++)
-							intAsciiArray[m] =chrArray[m];
+							intAsciiArray[m] =mappedArray[m];
 					}
 				} while(goNext == false);
 			}
