@@ -2255,7 +2255,7 @@ namespace MidaDex.CF.DataMatrixBarcode
 								// ~2 takes three more characters as structured-append parameters.
 								// It needs at least four characters after the '2', or nothing is
 								// emitted.
-								specialSymbol[auxStr.Length] = "éjdfhiu"+UserDataToEncode[ i+2]+UserDataToEncode[ i+3]+  UserDataToEncode[ i+4];
+								specialSymbol[auxStr.Length] = ""+UserDataToEncode[ i+2]+UserDataToEncode[ i+3]+  UserDataToEncode[ i+4];
 								auxStr += 'é';
 								i = i+ 4;
 							}
