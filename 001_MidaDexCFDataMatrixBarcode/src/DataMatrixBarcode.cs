@@ -220,7 +220,7 @@ namespace MidaDex.CF.DataMatrixBarcode
 		[Description("Determines what value to use for resolution.  Display = Display Resolution, Printer = Default Printer Resolution, Custom = Setting in CustomResolutionDPI property")]
 		public DataMatrixBarcode.Resolutions Resolution { get { return this.UserResolution; } set { this.UserResolution = value; if (this.UserResolution == Resolutions.Screen)  { this.resolution = (float)((int)(37.795275591)); this.customResolution = (int)(DataMatrixBarcode.SCREEN_DPI); } else if (this.UserResolution == Resolutions.Custom)  this.resolution = (int)( this.customResolution / 2.540F  );  if (this.doPaint) this.imagesValid = false; } }
 		[Description("Determines the specific resolution, in DPI, to use when displaying the the bar code.")]
-		public int ResolutionCustomDPI { get { return this.customResolution; } set { float old = resolution; if (this.UserResolution == Resolutions.Screen) this.resolution = (int)(old); else if (this.UserResolution == Resolutions.Custom) this.customResolution = value;  if (this.doPaint) this.imagesValid = false; } }
+		public int ResolutionCustomDPI { get { return this.customResolution; } set { float old = resolution; if (this.UserResolution == Resolutions.Screen) this.resolution = (int)(old); else if (this.UserResolution == Resolutions.Custom) { this.customResolution = value; this.resolution = (int)( this.customResolution / 2.540F ); }  if (this.doPaint) this.imagesValid = false; } }
 		/// <summary>
 		/// Values below 0.001 cm or text that does not parse keep the previous width. The mils
 		/// value is kept in step: 0.06 cm / 0.00254 gives about 23.6 mils.

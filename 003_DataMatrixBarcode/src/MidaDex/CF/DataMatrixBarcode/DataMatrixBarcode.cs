@@ -882,12 +882,16 @@ namespace MidaDex.CF.DataMatrixBarcode
 			set
 			{
 				// In Screen mode the DPI value is ignored and only resolution is truncated. The
-				// value is stored only in Custom mode.
+				// value is stored only in Custom mode, where it also gives the pixels per
+				// centimetre as the Resolution setter computes them.
 				float predefinedMetric = this.resolution;
 				if(this.UserResolution == MidaDex.CF.DataMatrixBarcode.DataMatrixBarcode.Resolutions.Screen)
 					this.resolution = (int)predefinedMetric;
 				else if(this.UserResolution == MidaDex.CF.DataMatrixBarcode.DataMatrixBarcode.Resolutions.Custom)
+				{
 					this.customResolution = value;
+					this.resolution = (int)(this.customResolution / (float)(2.54));
+				}
 				if(doPaint)
 					imagesValid = false;
 			}
