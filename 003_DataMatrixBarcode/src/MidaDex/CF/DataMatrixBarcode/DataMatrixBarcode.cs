@@ -948,7 +948,7 @@ namespace MidaDex.CF.DataMatrixBarcode
 					}
 					else
 					{
-						this.xDimensionCM = (float)System.Convert.ToDouble(DefaultMetric);
+						this.xDimensionCM = (float)System.Convert.ToDouble(DefaultMetric, this.us);
 						this.X_Dimension_Mils = this.xDimensionCM / (float)(.00254);
 					}
 				}
