@@ -2419,7 +2419,8 @@ namespace MidaDex.CF.PDF417Barcode
 			{
 				datacols = 1;
 			}
-			int[] tryCodes = new int[1000 + bytes.Length * 3];
+			// Room for the row padding too: two values for each of up to 928 codewords.
+			int[] tryCodes = new int[1000 + bytes.Length * 3 + 2 * 928];
 			int btIndex = 0;
 			int ccIndex = 0;
 			bool found;
