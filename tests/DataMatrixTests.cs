@@ -91,18 +91,11 @@ namespace Barcode.Tests
 		[Fact]
 		public void TheControlOnAFormDrawsTheSymbolAndFitsItsSize()
 		{
-			using (var form = new Form())
+			using (Control barcode = Make("Hello World 12345"))
 			{
-				dynamic barcode = Make("Hello World 12345");
-				form.Controls.Add(barcode);
-				form.Show();
-				Application.DoEvents();
-				Control control = barcode;
-				var drawn = new Bitmap(control.Width, control.Height);
-				control.DrawToBitmap(drawn, new Rectangle(0, 0, control.Width, control.Height));
-				Assert.Equal("DEMO\n\rHello World 12345", Decode.Read(drawn, BarcodeFormat.DATA_MATRIX));
+				Assert.Equal("DEMO\n\rHello World 12345", Decode.Read(Decode.OnAForm(barcode), BarcodeFormat.DATA_MATRIX));
 				// On screen a module is 2 pixels and the margin 3: the 22x22 symbol and both margins.
-				Assert.Equal(new Size(22 * 2 + 2 * 3, 22 * 2 + 2 * 3), control.ClientSize);
+				Assert.Equal(new Size(22 * 2 + 2 * 3, 22 * 2 + 2 * 3), barcode.ClientSize);
 			}
 		}
 

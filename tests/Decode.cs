@@ -1,14 +1,35 @@
 using System.Drawing;
+using System.Windows.Forms;
 using ZXing;
 using ZXing.Common;
 
 namespace Barcode.Tests
 {
 	/// <summary>
-	/// Reads a symbol back from a control's bitmap, with a white quiet zone added around it.
+	/// What a control draws on a form, and the symbol read back from a picture.
 	/// </summary>
 	internal static class Decode
 	{
+		/// <summary>
+		/// Shows the control on a form, as a program would, and gives what it draws there.
+		/// </summary>
+		public static Bitmap OnAForm(Control control)
+		{
+			using (var form = new Form())
+			{
+				form.Controls.Add(control);
+				form.Show();
+				Application.DoEvents();
+				var drawn = new Bitmap(control.Width, control.Height);
+				control.DrawToBitmap(drawn, new Rectangle(0, 0, control.Width, control.Height));
+				form.Controls.Remove(control);
+				return drawn;
+			}
+		}
+
+		/// <summary>
+		/// Reads the symbol, enlarged and with a white quiet zone added around it.
+		/// </summary>
 		public static string Read(Bitmap picture, BarcodeFormat format)
 		{
 			const int scale = 3, quiet = 40;

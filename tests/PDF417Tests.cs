@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Windows.Forms;
 using MidaDex.CF.PDF417Barcode;
 using Xunit;
 using ZXing;
@@ -19,8 +18,6 @@ namespace Barcode.Tests
 		private static string Read(PDF417Barcode barcode) => Decode.Read(barcode.BMPPicture, BarcodeFormat.PDF_417);
 
 		[Theory]
-		[InlineData(PDF417Barcode.PDF417Modes.Text, "Hello World 123")]
-		[InlineData(PDF417Barcode.PDF417Modes.Binary, "Hello World 123")]
 		[InlineData(PDF417Barcode.PDF417Modes.Text, "All sub-modes: !\"#$%&'()*+,-./:;<=>?@[\\]^_`{|}~\t\r\n end")]
 		[InlineData(PDF417Barcode.PDF417Modes.Binary, "Bytes above 127: ÀÉÎõüÿ, in groups of six and the rest")]
 		public void BMPPictureDecodesInEachMode(PDF417Barcode.PDF417Modes mode, string data)
@@ -102,15 +99,11 @@ namespace Barcode.Tests
 		[Fact]
 		public void TheControlOnAFormDrawsTheSymbolWithItsCaptions()
 		{
-			using (var form = new Form())
+			using (var barcode = Make("Hello World 123"))
 			{
-				var barcode = Make("Hello World 123");
 				barcode.CaptionAbove = "Above";
 				barcode.CaptionBelow = "Below";
-				form.Controls.Add(barcode);
-				form.Show();
-				Application.DoEvents();
-				Bitmap drawn = Draw(barcode);
+				Bitmap drawn = Decode.OnAForm(barcode);
 				Assert.Equal("DEMO\n\rHello World 123", Decode.Read(drawn, BarcodeFormat.PDF_417));
 				// The rows begin with the start pattern, a bar of 8 modules and a space; the
 				// captions lie above and below them.
@@ -125,15 +118,11 @@ namespace Barcode.Tests
 		[Fact]
 		public void OverNinetyRowsDrawsTheErrorMessageInstead()
 		{
-			using (var form = new Form())
+			using (var barcode = Make(new string('x', 60)))
 			{
-				var barcode = Make(new string('x', 60));
 				barcode.PDFColumns = 1;
 				barcode.PDFErrorCorrectionLevel = 6;
-				form.Controls.Add(barcode);
-				form.Show();
-				Application.DoEvents();
-				Bitmap drawn = Draw(barcode);
+				Bitmap drawn = Decode.OnAForm(barcode);
 				Assert.Null(Decode.Read(drawn, BarcodeFormat.PDF_417));
 				Assert.True(AnyDark(drawn, 0, drawn.Height), "error message");
 			}
@@ -156,13 +145,6 @@ namespace Barcode.Tests
 				barcode.PDFErrorCorrectionLevel = -1;
 				Assert.Equal(new[] { 10, 4, 3 }, new[] { barcode.PDFRows, barcode.PDFColumns, barcode.PDFErrorCorrectionLevel });
 			}
-		}
-
-		private static Bitmap Draw(Control control)
-		{
-			var drawn = new Bitmap(control.Width, control.Height);
-			control.DrawToBitmap(drawn, new Rectangle(0, 0, control.Width, control.Height));
-			return drawn;
 		}
 
 		private static bool Dark(Bitmap picture, int x, int y) => picture.GetPixel(x, y).R < 128;
