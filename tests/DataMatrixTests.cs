@@ -130,6 +130,18 @@ namespace Barcode.Tests
 			}
 		}
 
+		[Theory]
+		[InlineData("Text")]
+		[InlineData("Auto")]
+		public void TextCaseSwapKeepsToLatinLettersInAnyCulture(string mode)
+		{
+			InCulture("tr-TR", () =>
+			{
+				using (var barcode = Make("this is it: IN TIME", mode))
+					Assert.Equal("DEMO\n\rthis is it: IN TIME", Read(barcode));
+			});
+		}
+
 		[Fact]
 		public void StructuredAppendWritesItsThreeParameters()
 		{
@@ -155,15 +167,23 @@ namespace Barcode.Tests
 		[Fact]
 		public void XDimensionBelowTheMinimumKeepsTheWidthInAnyCulture()
 		{
-			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-			try
+			InCulture("de-DE", () =>
 			{
 				using (var barcode = Make("x"))
 				{
 					barcode.XDimensionCM = "0";
 					Assert.Equal("0.060", barcode.XDimensionCM);
 				}
+			});
+		}
+
+		private static void InCulture(string name, Action test)
+		{
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo(name);
+			try
+			{
+				test();
 			}
 			finally
 			{

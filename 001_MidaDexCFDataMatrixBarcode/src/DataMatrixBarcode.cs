@@ -758,8 +758,8 @@ namespace MidaDex.CF.DataMatrixBarcode
 				else c40ed += 1.33;
 				char newa = caracter;
 				string newb = "" + caracter;
-				if (caracter >= 'A' && caracter <= 'Z') newa = newb.ToLower()[0];
-				if (caracter >= 'a' && caracter <= 'z') newa = newb.ToUpper()[0];
+				if (caracter >= 'A' && caracter <= 'Z') newa = newb.ToLowerInvariant()[0];
+				if (caracter >= 'a' && caracter <= 'z') newa = newb.ToUpperInvariant()[0];
 				if (DataMatrixBarcode.C40Codes[newa].Length == 1) us40ed += 0.66;
 				else if (newa > 127) us40ed += 2.66;
 				else us40ed += 1.33;
@@ -1019,8 +1019,8 @@ namespace MidaDex.CF.DataMatrixBarcode
 					string tmpupdate = "" + (char)localposition2;
 					// Text mode uses the C40 table with letter case swapped, so lowercase letters
 					// cost one value and uppercase two.
-					if (localposition2 >= 97 && localposition2 <= 122) tmpupdate = tmpupdate.ToUpper();
-					if (localposition2 >= 65 && localposition2 <= 90) tmpupdate = tmpupdate.ToLower();
+					if (localposition2 >= 97 && localposition2 <= 122) tmpupdate = tmpupdate.ToUpperInvariant();
+					if (localposition2 >= 65 && localposition2 <= 90) tmpupdate = tmpupdate.ToLowerInvariant();
 					localposition2 = tmpupdate[0];
 					// Above 127 the case of the 7-bit part is swapped too, as the upper shift
 					// reuses the same sets.

@@ -1817,9 +1817,9 @@ namespace MidaDex.CF.DataMatrixBarcode
 				char c1 = c;
 				string cs = "" + c;
 				if ('A'<= c && c <='Z')
-					c1 = cs.ToLower()[0];
+					c1 = cs.ToLowerInvariant()[0];
 				else if ('a'<= c && c <='z')
-					c1 = cs.ToUpper()[0];
+					c1 = cs.ToUpperInvariant()[0];
 				if (C40Codes[c1].Length == 1) cT += 0.66;
 				else if (c1>127) cT += 2.66;
 				else cT += 1.33;
@@ -2127,9 +2127,9 @@ namespace MidaDex.CF.DataMatrixBarcode
 				if (doTextEncoding) {
 					string cs = "" + (char) lTemp;
 					if ('a'<= lTemp && lTemp <='z')
-						cs = cs.ToUpper();
+						cs = cs.ToUpperInvariant();
 					if ('A'<= lTemp && lTemp <='Z')
-						cs = cs.ToLower();
+						cs = cs.ToLowerInvariant();
 					lTemp = cs[0];
 					// Above 127 the case of the 7-bit part is swapped too, as the upper shift
 					// reuses the same sets.
