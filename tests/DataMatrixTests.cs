@@ -18,8 +18,8 @@ namespace Barcode.Tests
 	/// </summary>
 	public abstract class DataMatrixTests<T> where T : Control, new()
 	{
-		// At the default resolution a module of BMPPicture is 5 pixels and the margin 9 pixels.
-		private const int Module = 5, Margin = 9;
+		// At the default (screen) resolution a module of BMPPicture is 2 pixels and the margin 3.
+		private const int Module = 2, Margin = 3;
 
 		private static dynamic Value(string type, string name) => Enum.Parse(typeof(T).GetNestedType(type), name);
 
@@ -81,7 +81,7 @@ namespace Barcode.Tests
 						// A letter is A + 15 - the four module rows read as bits, top row highest.
 						int bits = 0;
 						for (int r = 4 * line; r < 4 * line + 4; r++)
-							bits = 2 * bits + (r < rows && picture.GetPixel(Margin + col * Module + 2, Margin + r * Module + 2).R < 128 ? 1 : 0);
+							bits = 2 * bits + (r < rows && picture.GetPixel(Margin + col * Module + Module / 2, Margin + r * Module + Module / 2).R < 128 ? 1 : 0);
 						Assert.Equal((char)('A' + 15 - bits), lines[line][col + 1]);
 					}
 				}

@@ -171,7 +171,7 @@ namespace MidaDex.CF.DataMatrixBarcode
 		private float CaptionTextFontHeightBelow = 0.0F;
 		private float topMarginCM = 0.1F;
 		private float leftMarginCM = 0.1F;
-		private float resolution = DataMatrixBarcode.SCREEN_DPI;
+		private float resolution = (int)(DataMatrixBarcode.SCREEN_DPI / 2.54F);
 		private float xDimensionCM = 0.06F;
 		private DataMatrixBarcode.RotationAngles rotation = DataMatrixBarcode.RotationAngles.Zero_Degrees;
 		private bool processTilde= true;

@@ -629,7 +629,7 @@ namespace MidaDex.CF.DataMatrixBarcode
 		private float CaptionTextFontHeightBelow = 0;
 		private float topMarginCM = (float)(.1);
 		private float leftMarginCM = (float)(.1);
-		private float resolution = SCREEN_DPI;
+		private float resolution = (int)(SCREEN_DPI / (float)(2.54));
 		private float xDimensionCM = (float)(.060);
 		private RotationAngles rotation = RotationAngles.Zero_Degrees;
 		private bool processTilde = true;
