@@ -118,15 +118,17 @@ namespace Barcode.Tests
 				Assert.Equal("DEMO\n\r" + data, Read(barcode));
 		}
 
-		[Fact]
-		public void C40ShortensMappedInputThatDoesNotFit()
+		[Theory]
+		[InlineData("C40")]
+		[InlineData("Ascii")] // two codewords a character above 127
+		[InlineData("Text")]
+		public void InputThatDoesNotFitIsShortenedToTheLargestSymbol(string mode)
 		{
-			using (var barcode = Make("€" + new string('A', 2400), "C40"))
+			using (var barcode = Make("€" + new string('é', 2400), mode))
 			{
-				string read = Read(barcode);
 				// The euro sign goes out as its Windows-1252 byte 128.
-				Assert.StartsWith("DEMO\n\r\u0080AAA", read);
-				Assert.InRange(read.Length, 2000, 2400);
+				Assert.StartsWith("DEMO\n\r\u0080ééé", Read(barcode));
+				Assert.Equal(144 * Module + 2 * Margin, ((Bitmap)barcode.BMPPicture).Width);
 			}
 		}
 

@@ -326,7 +326,8 @@ namespace MidaDex.CF.DataMatrixBarcode
 		private int[][] DoDataMatrixStuff(string DataToBarcode)
 		{
 			string[] specialSymbols = new string[5000];
-			int[] intAsciiArrayOutput = new int[5000];
+			// C40 input is not cut below, and there a character takes up to 8/3 codewords.
+			int[] intAsciiArrayOutput = new int[5000 + 3 * DataToBarcode.Length];
 			int EncodedSize = 0;
 
 			if (this.processTilde)
@@ -376,32 +377,32 @@ namespace MidaDex.CF.DataMatrixBarcode
 				else intAsciiArray[c] = charAsciiArray[c];
 			int[] mask = new int[1] { 0 };
 			int[] finalLength = new int[1] { 0 };
-			if (this.encodingMode == EncodingModes.Ascii) EncodedSize = encodeAscii(intAsciiArray.Length, intAsciiArray, intAsciiArrayOutput, specialSymbols);
-			else if (this.encodingMode == EncodingModes.Base256) EncodedSize = encodeBase256(intAsciiArray.Length, mask, intAsciiArray, finalLength, intAsciiArrayOutput, false, specialSymbols);
-			else if (this.encodingMode == EncodingModes.C40)
+			bool a = false;
+			int d = intAsciiArray.Length;
+			// Input that does not fit loses its last character per pass: C40 until it gives at
+			// most 1550 codewords, every other mode until the largest symbol holds it (a
+			// character above 127 takes two codewords in ASCII).
+			do
 			{
-				bool a = false;
-				int d = intAsciiArray.Length;
-				do
+				if (this.encodingMode == EncodingModes.Ascii) EncodedSize = encodeAscii(intAsciiArray.Length, intAsciiArray, intAsciiArrayOutput, specialSymbols);
+				else if (this.encodingMode == EncodingModes.Base256) EncodedSize = encodeBase256(intAsciiArray.Length, mask, intAsciiArray, finalLength, intAsciiArrayOutput, false, specialSymbols);
+				else if (this.encodingMode == EncodingModes.C40) EncodedSize = encodeC40(intAsciiArray.Length, mask, intAsciiArray, intAsciiArrayOutput, false, true, false);
+				else if (this.encodingMode == EncodingModes.Auto) EncodedSize = encodeAuto(intAsciiArray.Length, intAsciiArray, intAsciiArrayOutput, specialSymbols);
+				else if (this.encodingMode == EncodingModes.Text) EncodedSize = encodeC40(intAsciiArray.Length, mask, intAsciiArray, intAsciiArrayOutput, true, true, false);
+				if (EncodedSize <= 1550 || (this.encodingMode != EncodingModes.C40 && EncodedSize < MAX_ENCODED_DATA)) a = true;
+				else
 				{
-					EncodedSize = encodeC40(intAsciiArray.Length, mask, intAsciiArray, intAsciiArrayOutput, false, true, false);
-					if (EncodedSize <= 1550) a = true;
-					else
-					{
-						intAsciiArrayOutput = null;
-						intAsciiArrayOutput = new int[5000];
-						int[] mapped = intAsciiArray;
-						d--;
-						intAsciiArray = new int[d];
-						mask[0] = 0;
-						// The retry keeps the values mapped above (e.g. the 255 cap), one shorter.
-						for (int i = 0; i < d; i++) intAsciiArray[i] = mapped[i];
-					}
+					intAsciiArrayOutput = null;
+					intAsciiArrayOutput = new int[5000 + 3 * DataToBarcode.Length];
+					int[] mapped = intAsciiArray;
+					d--;
+					intAsciiArray = new int[d];
+					mask[0] = 0;
+					// The retry keeps the values mapped above (e.g. the 255 cap), one shorter.
+					for (int i = 0; i < d; i++) intAsciiArray[i] = mapped[i];
 				}
-				while (!a);
 			}
-			else if (this.encodingMode == EncodingModes.Auto) EncodedSize = encodeAuto(intAsciiArray.Length, intAsciiArray, intAsciiArrayOutput, specialSymbols);
-			else if (this.encodingMode == EncodingModes.Text) EncodedSize = encodeC40(intAsciiArray.Length, mask, intAsciiArray, intAsciiArrayOutput, true, true, false);
+			while (!a);
 			SetConfigurationIndex(EncodedSize);
 			// When the encoded stream is one codeword over the chosen symbol's capacity and ends
 			// in an unlatch, that unlatch is removed to make it fit. With C49rest 1 the unlatch

@@ -1281,8 +1281,9 @@ namespace MidaDex.CF.DataMatrixBarcode
 			//has the special symbols that needed to be codificated
 			string[] specialSymbols = new string[5000];
 
-			//array with encoded characters, will be sent to bitmap
-			int[] coded = new int[5000];
+			//array with encoded characters, will be sent to bitmap; C40 input is not cut, and a
+			//character takes up to 8/3 codewords there
+			int[] coded = new int[5000 + 3 * DataToBarcode.Length];
 
 			//Length on nontide str in coded
 			int codedLength = 0; 
@@ -1379,40 +1380,40 @@ namespace MidaDex.CF.DataMatrixBarcode
 			int[] intFinalPosition = new int[1];
 			intFinalPosition[0] = 0;
 			
-			if (encodingMode == EncodingModes.Ascii)
-				codedLength = encodeAscii(intAsciiArray.Length, intAsciiArray, coded, specialSymbols);
-			else if (encodingMode == EncodingModes.Base256)
+			bool goNext = false;
+			int LenDataToEncode = intAsciiArray.Length;
+			// One trailing input character is dropped per pass until C40 gives at most 1550
+			// codewords, and every other mode no more than the largest symbol holds (two
+			// codewords for a character above 127 in ASCII). The retry pass keeps the
+			// Windows-1252 remapped values.
+			do
 			{
-				codedLength = encodeBase256(intAsciiArray.Length, intInitialPosition, intAsciiArray, intFinalPosition, coded, false,specialSymbols);
-			}
-			else if(encodingMode == EncodingModes.C40)
-			{
-				bool goNext = false;
-				int LenDataToEncode = intAsciiArray.Length;
-				// C40 drops one trailing input character per pass until the encoded length is at
-				// most 1550 codewords. The retry pass keeps the Windows-1252 remapped values.
-				do
+				if (encodingMode == EncodingModes.Ascii)
+					codedLength = encodeAscii(intAsciiArray.Length, intAsciiArray, coded, specialSymbols);
+				else if (encodingMode == EncodingModes.Base256)
 				{
+					codedLength = encodeBase256(intAsciiArray.Length, intInitialPosition, intAsciiArray, intFinalPosition, coded, false,specialSymbols);
+				}
+				else if(encodingMode == EncodingModes.C40)
 					codedLength = encodeC40(intAsciiArray.Length, intInitialPosition, intAsciiArray, coded,false,true,false);
-					if(codedLength<=1550)
-						goNext = true;
-					else
-					{
-						coded = null;
-						coded = new int[5000];
-						int[] mappedArray = intAsciiArray;
-						LenDataToEncode--;
-						intAsciiArray = new int[LenDataToEncode];
-						intInitialPosition[0] = 0;//resets the value since the length of the array changed
-						for(int m=0;m<LenDataToEncode;m++)
-							intAsciiArray[m] =mappedArray[m];
-					}
-				} while(goNext == false);
-			}
-			else if (encodingMode == EncodingModes.Auto)
-				codedLength = encodeAuto(intAsciiArray.Length,intAsciiArray, coded,specialSymbols);
-			else if (encodingMode == EncodingModes.Text)
-				codedLength = encodeC40(intAsciiArray.Length, intInitialPosition, intAsciiArray, coded,true,true,false);
+				else if (encodingMode == EncodingModes.Auto)
+					codedLength = encodeAuto(intAsciiArray.Length,intAsciiArray, coded,specialSymbols);
+				else if (encodingMode == EncodingModes.Text)
+					codedLength = encodeC40(intAsciiArray.Length, intInitialPosition, intAsciiArray, coded,true,true,false);
+				if(codedLength<=1550 || (encodingMode != EncodingModes.C40 && codedLength < MAX_ENCODED_DATA))
+					goNext = true;
+				else
+				{
+					coded = null;
+					coded = new int[5000 + 3 * DataToBarcode.Length];
+					int[] mappedArray = intAsciiArray;
+					LenDataToEncode--;
+					intAsciiArray = new int[LenDataToEncode];
+					intInitialPosition[0] = 0;//resets the value since the length of the array changed
+					for(int m=0;m<LenDataToEncode;m++)
+						intAsciiArray[m] =mappedArray[m];
+				}
+			} while(goNext == false);
 			
 			SetConfigurationIndex(codedLength);
 			//Control of Unlatch Fault claw back off unlatch if necessary
