@@ -304,6 +304,9 @@ namespace MidaDex.CF.DataMatrixBarcode
 			if(disposing)
 			{
 				this.components?.Dispose();
+				this.bmpPicture?.Dispose();
+				this.actualCaptionFontAbove?.Dispose();
+				this.actualCaptionFontBelow?.Dispose();
 			}
 			base.Dispose(disposing);
 		}
@@ -321,7 +324,6 @@ namespace MidaDex.CF.DataMatrixBarcode
 			this.resolution = 37.795277F;
 			PaintEntryPoint(grfx, this.autoSize, false);
 			this.resolution = (float) tmpResolution;
-			grfx.Dispose();
 		}
 		private int[][] DoDataMatrixStuff(string DataToBarcode)
 		{
@@ -546,13 +548,14 @@ namespace MidaDex.CF.DataMatrixBarcode
 				DrawTopCaption(grfx);
 				y += (this.captionTopSpacePixels + this.CaptionTextFontHeightAbove);
 			}
+			using (SolidBrush foreBrush = new SolidBrush(this.ForeColor), backBrush = new SolidBrush(this.BackColor))
 			for (int row = 0; row < this.ConfigurationSettings.Rows; row++)
 			{
 				for (int col = 0; col < this.ConfigurationSettings.Columns; col++)
 					if (bitmapToDraw[col][row] != 0)
-						grfx.FillRectangle(new SolidBrush(this.ForeColor), (int)(x + (this.XDimensionPixels * col)), (int)(y + (this.XDimensionPixels * row)), (int)this.XDimensionPixels, (int)this.XDimensionPixels);
+						grfx.FillRectangle(foreBrush, (int)(x + (this.XDimensionPixels * col)), (int)(y + (this.XDimensionPixels * row)), (int)this.XDimensionPixels, (int)this.XDimensionPixels);
 					else
-						grfx.FillRectangle(new SolidBrush(this.BackColor), (int)(x + (this.XDimensionPixels * col)), (int)(y + (this.XDimensionPixels * row)), (int)this.XDimensionPixels, (int)this.XDimensionPixels);
+						grfx.FillRectangle(backBrush, (int)(x + (this.XDimensionPixels * col)), (int)(y + (this.XDimensionPixels * row)), (int)this.XDimensionPixels, (int)this.XDimensionPixels);
 			}
 			if (this.captionBelow != "")DrawBottomCaption(grfx);
 			if (ImplementAutoSize) SizeControlArea(grfx, CurrentXPos, CurrentYPos);
@@ -623,6 +626,7 @@ namespace MidaDex.CF.DataMatrixBarcode
 			SetCaptionFont(grfx, this.resolution * 2.54f);
 			grfx.Dispose();
 			grfx = null;
+			bGraphicsContext.Dispose();
 			if (this.captionAbove != "") imgHeight += this.captionTopSpacePixels + this.CaptionTextFontHeightAbove;
 			if (this.captionBelow != "") imgHeight += this.captionBottomSpacePixels + this.CaptionTextFontHeightBelow;
 			// Bitmap size is the module area plus the margins on both sides, plus each caption's

@@ -718,6 +718,12 @@ namespace MidaDex.CF.DataMatrixBarcode
 				{
 					components.Dispose();
 				}
+				if (bmpPicture != null)
+					bmpPicture.Dispose();
+				if (actualCaptionFontAbove != null)
+					actualCaptionFontAbove.Dispose();
+				if (actualCaptionFontBelow != null)
+					actualCaptionFontBelow.Dispose();
 			}
 			base.Dispose(disposing);
 		}
@@ -1265,7 +1271,6 @@ namespace MidaDex.CF.DataMatrixBarcode
             this.resolution = 37.795277f;
 			PaintEntryPoint(grfx, autoSize, false); 
 			resolution = savedResolution;
-			grfx.Dispose();
 		}
 		//The coded function gets the message and returns an array with all coded characters
 		
@@ -1584,12 +1589,13 @@ namespace MidaDex.CF.DataMatrixBarcode
 
 			// Modules are filled one by one with whole-pixel positions and sizes, so the symbol
 			// always uses integral module widths.
+			using (SolidBrush foreBrush = new SolidBrush(ForeColor), backBrush = new SolidBrush(BackColor))
 			for (int y= 0 ; y < ConfigurationSettings.Rows ; y++)
 				for (int x = 0 ; x < ConfigurationSettings.Columns ; x ++)
 					if (bitmapToDraw[x][y] != 0)
-						grfx.FillRectangle(new SolidBrush(ForeColor), (int)(locX + (XDimensionPixels * x)), (int)(locY + (XDimensionPixels * y)), (int)(XDimensionPixels), (int)(XDimensionPixels));
+						grfx.FillRectangle(foreBrush, (int)(locX + (XDimensionPixels * x)), (int)(locY + (XDimensionPixels * y)), (int)(XDimensionPixels), (int)(XDimensionPixels));
 					else
-						grfx.FillRectangle(new SolidBrush(BackColor), (int)(locX + (XDimensionPixels * x)), (int)(locY + (XDimensionPixels * y)), (int)(XDimensionPixels), (int)(XDimensionPixels));
+						grfx.FillRectangle(backBrush, (int)(locX + (XDimensionPixels * x)), (int)(locY + (XDimensionPixels * y)), (int)(XDimensionPixels), (int)(XDimensionPixels));
 			if(captionBelow != "")
 				DrawBottomCaption(grfx);
 			if (ImplementAutoSize)
@@ -1665,6 +1671,7 @@ namespace MidaDex.CF.DataMatrixBarcode
 			SetCaptionFont(grfx, resolution * (float)(2.54));
 			grfx.Dispose();
 			grfx = null;
+			tempBmp.Dispose();
 			if(captionAbove != "")
 				iImageHeight += (captionTopSpacePixels) + CaptionTextFontHeightAbove;
 			if(captionBelow != "")
