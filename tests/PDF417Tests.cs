@@ -112,6 +112,8 @@ namespace Barcode.Tests
 				while (!StartsARow(drawn, bottom)) bottom--;
 				Assert.True(AnyDark(drawn, 0, top), "caption above");
 				Assert.True(AnyDark(drawn, bottom + 1, drawn.Height), "caption below");
+				// A 10 pt caption at the screen's 96 DPI is about 20 pixels high, not 2.54 times that.
+				Assert.InRange(top - 2 * Margin, 10, 30);
 			}
 		}
 

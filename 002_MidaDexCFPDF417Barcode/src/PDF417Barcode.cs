@@ -1226,9 +1226,9 @@ namespace MidaDex.CF.PDF417Barcode
 			// reads the pixel values and the caption heights.
 			CalculateSizes();
 
-			// The caption fonts are made at size / 72 * (resolution * 2.54). For a 10 pt caption
-			// at 96 DPI this is 10 / 72 * 243.84, about 33.9.
-			SetCaptionFont(grfx, resolution * 2.54F); //make sure the font is set correctly
+			// The caption fonts are made at size / 72 * resolution, as resolution is in DPI here.
+			// For a 10 pt caption at 96 DPI this is 10 / 72 * 96, about 13.3.
+			SetCaptionFont(grfx, resolution); //make sure the font is set correctly
 
 			CurrentX = leftMarginPixels;
 			CurrentY = topMarginPixels;
