@@ -127,6 +127,9 @@ namespace Barcode.Tests
 				Bitmap drawn = Decode.OnAForm(barcode);
 				Assert.Null(Decode.Read(drawn, BarcodeFormat.PDF_417));
 				Assert.True(AnyDark(drawn, 0, drawn.Height), "error message");
+				// BMPPicture is sized to the message, as the control is.
+				Bitmap picture = barcode.BMPPicture;
+				Assert.True(AnyDark(picture, 0, picture.Height), "error message in BMPPicture");
 			}
 		}
 

@@ -2756,6 +2756,8 @@ namespace MidaDex.CF.PDF417Barcode
 			System.Drawing.Font ErrorFont = new System.Drawing.Font("Arial", 10.0f, this.Font.Style);
 
 			System.Drawing.RectangleF ErrorDrawArea = new System.Drawing.RectangleF(0, 0, grfx.MeasureString(TextToDraw, ErrorFont).Width / 2, grfx.MeasureString(TextToDraw, ErrorFont).Height * 3);
+			// No symbol was sized, so BMPPicture takes the size of the message.
+			BarcodeHeightWidth = ErrorDrawArea.Size;
 
 			grfx.DrawString(TextToDraw, ErrorFont, lclBrush, ErrorDrawArea);
 			lclBrush.Dispose();
