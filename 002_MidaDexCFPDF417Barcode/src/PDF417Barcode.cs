@@ -318,6 +318,18 @@ namespace MidaDex.CF.PDF417Barcode
 				}
 				try
 				{
+					if (bmpPicture != null)
+					{
+						bmpPicture.Dispose();
+					}
+					if (actualCaptionFontAbove != null)
+					{
+						actualCaptionFontAbove.Dispose();
+					}
+					if (actualCaptionFontBelow != null)
+					{
+						actualCaptionFontBelow.Dispose();
+					}
 				}
 				catch
 				{
@@ -2616,7 +2628,10 @@ namespace MidaDex.CF.PDF417Barcode
 			// not anything is drawn.
 			if (black && privDoPaint && DrawMetafile)
 			{
-				grfx.FillRectangle(new System.Drawing.SolidBrush(this.ForeColor), (int) (CurrentX ), (int) (lclYCoord ), (int) (lclBarWidth ), (int) (lclBarHeight));
+				using (System.Drawing.SolidBrush barBrush = new System.Drawing.SolidBrush(this.ForeColor))
+				{
+					grfx.FillRectangle(barBrush, (int) (CurrentX ), (int) (lclYCoord ), (int) (lclBarWidth ), (int) (lclBarHeight));
+				}
 			}
 			CurrentX += lclBarWidth;
 		}
